@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ContinueButton : MonoBehaviour {
+	void OnMouseDown()
+	{
+		Application.LoadLevel (Application.loadedLevelName);
+	}
+}

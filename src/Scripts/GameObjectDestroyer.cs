@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GameObjectDestroyer : MonoBehaviour {
+	
+	public void DestroyGO()
+	{
+		DestroyObject(gameObject);
+	}
+	
+}
