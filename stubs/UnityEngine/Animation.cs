@@ -19,18 +19,17 @@ namespace UnityEngine
 		public float length;
 		public WrapMode wrapMode = WrapMode.Once;
 		public readonly List<AnimationEvent> events = new List<AnimationEvent>();
-		internal Vector3? moveFrom, moveTo;
+		internal Vector3[] keys;
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 		public AnimationClip Event(float time, string function, string parameter = null)
 		{
 			events.Add(new AnimationEvent { time = time, functionName = function, stringParameter = parameter });
 			return this;
 		}
-		// A curve on the object's local position, from the clip's start to its end.
-		public AnimationClip Move(Vector3 from, Vector3 to)
+		// A curve on the object's local position through evenly spaced keys, from the clip's start to its end.
+		public AnimationClip Move(params Vector3[] keys)
 		{
-			moveFrom = from;
-			moveTo = to;
+			this.keys = keys;
 			return this;
 		}
 	}
@@ -44,9 +43,10 @@ namespace UnityEngine
 		public float time { get { return _time; } set { _time = value; Sample(); } }
 		internal void Sample()
 		{
-			if (clip.moveFrom == null || owner == null) return;
-			float t = length > 0 ? Mathf.Clamp(_time / length, 0, 1) : 1;
-			owner.transform.localPosition = clip.moveFrom.Value + (clip.moveTo.Value - clip.moveFrom.Value) * t;
+			if (clip.keys == null || owner == null) return;
+			float t = (length > 0 ? Mathf.Clamp(_time / length, 0, 1) : 1) * (clip.keys.Length - 1);
+			int i = Mathf.Min((int)t, clip.keys.Length - 2);
+			owner.transform.localPosition = clip.keys[i] + (clip.keys[i + 1] - clip.keys[i]) * (t - i);
 		}
 		public float weight;
 		public bool enabled;

@@ -90,7 +90,9 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				// As in Unity: the exception is logged and the game goes on.
+				Exception inner = e.InnerException;
+				Output("Exception: " + inner.GetType().Name + ": " + inner.Message + " in " + c.GetType().Name + "." + name + "\n" + inner.StackTrace);
 				return null;
 			}
 		}
@@ -156,7 +158,8 @@ namespace UnityEngine
 				if (pair.Key is Component c) ((Component)pair.Value).OnCopied(c);
 			List<GameObject> tree = new List<GameObject>();
 			Collect(copy, tree);
-			foreach (GameObject g in tree)
+			// Children's behaviours come first in the frame's order.
+			foreach (GameObject g in Enumerable.Reverse(tree))
 				foreach (Component c in g.components.ToArray())
 					if (c is Behaviour b) { behaviours.Add(b); if (pendingAwake != null) pendingAwake.Add(b); }
 			if (pendingAwake == null)
