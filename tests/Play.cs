@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using Xunit;
 
 // Starts the game as the example does and drives it with typed commands.
 public static class Play
@@ -8,23 +9,57 @@ public static class Play
 	public static void Start(params string[] args)
 	{
 		File.Delete("PlayerPrefs.txt");
-		Game.Echo = false;
-		Game.Boot(args);
+		PlayerPrefs.DeleteAll();
+		Restart(args);
 	}
 
 	// Starts again on the save left by an earlier run.
 	public static void Restart(params string[] args)
 	{
-		Game.Echo = false;
-		Game.Boot(args);
+		global::Game.Echo = false;
+		global::Game.Boot(args);
+	}
+
+	// The title screen, with a save of the given turns and money when turns >= 0.
+	public static void Title(int turns = -1, int money = 0, params string[] args)
+	{
+		File.Delete("PlayerPrefs.txt");
+		PlayerPrefs.DeleteAll();
+		if (turns >= 0)
+		{
+			PlayerPrefs.SetInt("money", money);
+			PlayerPrefs.SetInt("turnNum", turns);
+		}
+		Restart(args);
+		Do("wait 3");
+	}
+
+	// The game scene at the given turn, through the title's Continue.
+	public static void Game(int turn = 1, int money = 0)
+	{
+		Title(turn - 1, money);
+		Do("tap Continue", "wait 2");
+		Assert.Equal("GameWorldBackUp", Application.loadedLevelName);
+	}
+
+	// Reads the first tutorial, then punts at the needle's first pass of the ratio.
+	public static void Launch(float ratio = 0.5f)
+	{
+		Do("wait 2", "fire", "tap PowerCharger");
+		PowerCharger charger = Get<PowerCharger>("PowerCharger");
+		while (charger.currentRatio < ratio) Do("wait 0.01");
+		Do("tap PowerCharger", "wait 0.5");
 	}
 
 	public static void Do(params string[] commands)
 	{
-		foreach (string c in commands) Game.Do(c);
+		foreach (string c in commands) global::Game.Do(c);
+		Assert.DoesNotContain(global::Game.Lines, l => l.StartsWith("Exception"));
 	}
 
-	public static string Screen(string path = null) { return Game.Show(path); }
-	public static bool Printed(string line) { return Game.Lines.Contains(line); }
-	public static T Get<T>(string path) where T : class { return Game.Find(path).GetComponent<T>(); }
+	public static string Screen(string path = null) { return global::Game.Show(path); }
+	public static bool Printed(string line) { return global::Game.Lines.Contains(line); }
+	public static GameObject Find(string path) { return global::Game.Find(path); }
+	public static T Get<T>(string path) where T : class { return Find(path).GetComponent<T>(); }
+	public static string Level { get { return Application.loadedLevelName; } }
 }

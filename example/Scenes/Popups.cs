@@ -139,7 +139,7 @@ public static partial class Scenes
 	{
 		GameObject go = B.Prefab("UpgradesPopup");
 		go.AddComponent<AudioSource>();
-		B.Anim(go, false, new AnimationClip("UpgradesOut", 0.4f).Move(V(0, 0, -10), V(0, 1000, -10)));
+		B.Anim(go, false, new AnimationClip("UpgradesOut", 0.4f).Move(V(0, 0, -10), V(0, -1000, -10)));
 		UpgradesPopup popup = go.AddComponent<UpgradesPopup>();
 		popup.upgradeData = B.Data("upgrades");
 		popup.achievementsButton = B.Button<CommonButton>(go, "Achievements", 380, -260);

@@ -83,7 +83,7 @@ namespace UnityEngine
 	{
 		internal static Vector3 mouse;
 		internal static bool fire;
-		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		internal static GameObject mouseDownTarget, mouseUpTarget, pressed;
 		internal static readonly List<Touch> touches = new List<Touch>();
 
@@ -104,9 +104,7 @@ namespace UnityEngine
 		{
 			fire = false;
 			up.Clear();
-			up.UnionWith(released);
-			released.Clear();
-			released.UnionWith(down);
+			up.UnionWith(down);
 			down.Clear();
 			touches.Clear();
 		}
