@@ -54,13 +54,13 @@ public static class Game
 		for (int i = 0; i < frames && !Quit; i++) Frame();
 	}
 
-	// The first active object whose path is PATH or ends with /PATH.
-	public static GameObject Find(string path)
+	// The first active object whose path is PATH or ends with /PATH (with a collider, for a tap).
+	public static GameObject Find(string path, bool tappable = false)
 	{
 		foreach (GameObject go in Engine.SceneObjects())
 		{
 			string p = Host.PathOf(go);
-			if (go.activeInHierarchy && (p == path || p.EndsWith("/" + path))) return go;
+			if (go.activeInHierarchy && (p == path || p.EndsWith("/" + path)) && (!tappable || go.GetComponent<Collider>() != null)) return go;
 		}
 		return null;
 	}
@@ -81,7 +81,7 @@ public static class Game
 				break;
 			case "tap":
 			case "drag":
-				GameObject target = Find(words[1]);
+				GameObject target = Find(words[1], true);
 				if (target == null) { Engine.Output("not found: " + words[1]); break; }
 				Host.Click(target);
 				Frame();
