@@ -35,9 +35,10 @@ public static class Play
 	}
 
 	// The game scene at the given turn, through the title's Continue.
-	public static void Game(int turn = 1, int money = 0)
+	public static void Game(int turn = 1, int money = 0, System.Action save = null)
 	{
 		Title(turn - 1, money);
+		if (save != null) save();
 		Do("tap Continue", "wait 2");
 		Assert.Equal("GameWorldBackUp", Application.loadedLevelName);
 	}
@@ -50,6 +51,37 @@ public static class Play
 		while (charger.currentRatio < ratio) Do("wait 0.01");
 		Do("tap PowerCharger", "wait 0.5");
 	}
+
+	// Runs frames until the condition holds, at most the given seconds.
+	public static bool Until(System.Func<bool> condition, float seconds = 20)
+	{
+		for (float t = 0; t < seconds && !condition(); t += 1f / Application.targetFrameRate) Do("wait 0.01");
+		return condition();
+	}
+
+	// Marks every achievement but the given one as earned, so that it is the one mission left.
+	public static void OnlyMission(string id)
+	{
+		System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+		xml.Load(Path.Combine(System.AppContext.BaseDirectory, "Resources/Data/achievements.xml"));
+		foreach (System.Xml.XmlNode node in xml.SelectNodes("achievements/achievement"))
+			if (node.Attributes["id"].Value != id) PlayerPrefs.SetString(node.Attributes["id"].Value, "true");
+	}
+
+	// Marks every tutorial as read, so that none pauses the game.
+	public static void SeenTutorials()
+	{
+		foreach (string id in new[] { "punt", "mission", "kick", "bounce", "penguin", "ice", "rainicorn", "birds", "comet", "summary", "upgrades" })
+		{
+			PlayerPrefs.SetString("tutorial_" + id, "true");
+			PlayerPrefs.SetInt("tutorial_" + id + "_ready", 1);
+		}
+	}
+
+	// Keeps the helpers away, for a flight that only the player steers.
+	public static void NoHelpers() { Find("HelpersSpawner").SetActive(false); }
+
+	public static FinnScript Finn { get { return Get<FinnScript>("Finn"); } }
 
 	public static void Do(params string[] commands)
 	{
