@@ -79,7 +79,12 @@ public static class Play
 	}
 
 	// Keeps the helpers away, for a flight that only the player steers.
-	public static void NoHelpers() { Find("HelpersSpawner").SetActive(false); }
+	public static GameObject Helpers;
+	public static void NoHelpers()
+	{
+		Helpers = Find("HelpersSpawner");
+		Helpers.SetActive(false);
+	}
 
 	public static FinnScript Finn { get { return Get<FinnScript>("Finn"); } }
 

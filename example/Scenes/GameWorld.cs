@@ -100,6 +100,15 @@ public static partial class Scenes
 		B.SpriteAnim(finnSprite, B.Clip("FinnIdle", true, 2), B.Clip("FinnFrozen", false, 5), B.Clip("FinnComet", false, 5));
 		finnSprite.AddComponent<AnimationControl>();
 		GameObject.Find("MusicManager").GetComponent<MusicManager>().player = finn.transform;
+		AmbientSoundManager ambience = B.Obj("AmbientSoundManager").AddComponent<AmbientSoundManager>();
+		ambience.player = finn.transform;
+		ambience.level0 = B.Obj("Ground", ambience.gameObject);
+		ambience.level1 = B.Obj("Sky", ambience.gameObject);
+		ambience.level2 = B.Obj("Space", ambience.gameObject);
+		foreach (GameObject level in new[] { ambience.level0, ambience.level1, ambience.level2 }) level.AddComponent<AudioSource>();
+		ambience.volume0 = new float[] { -100000, -99999, 500, 1500 };
+		ambience.volume1 = new float[] { 500, 1500, 3000, 4000 };
+		ambience.volume2 = new float[] { 3000, 4000, 1000000, 1000001 };
 
 		// Jake
 		GameObject jake = B.Obj("Jake", null, -150, -204);

@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GameTests
+{
+	static void Flight(int turn = 3, int money = 0, System.Action save = null)
+	{
+		Play.Game(turn, money, () => { Play.SeenTutorials(); if (save != null) save(); });
+		Play.NoHelpers();
+		Play.Launch();
+	}
+
+	[Fact]
+	public void Job11_TapInTheZoneBouncesFinnOffJake()
+	{
+		Flight();
+		BounceController zone = Play.Get<BounceController>("BounceZone");
+		Assert.True(Play.Until(() => zone.isInsideTheCollider()));
+		Play.Do("fire");
+		Assert.True(zone.isReady());
+		Assert.True(Play.Until(() => Play.Get<KickerFollow>("Jake").reboundsAmount == 0, 3));
+		Assert.True(Play.Finn.rigidbody.velocity.y > 0);
+		Assert.Contains("Finn ♪ bounce", Play.Screen());
+		Assert.NotNull(Play.Find("Jake"));
+	}
+
+	[Fact]
+	public void Job11_MissedBounceCrashesFinnIntoJake()
+	{
+		Flight();
+		Assert.True(Play.Until(() => Play.Find("Jake") == null));
+		Assert.True(Play.Finn.isCrashing());
+		Assert.Contains("Finn/Sprite = FinnJakeCrash1", Play.Screen("Finn"));
+		Assert.NotNull(Play.Find("BounceMissExplosion(Clone)"));
+	}
+
+	[Fact]
+	public void Job12_TouchingAHelperStartsItsAction()
+	{
+		Flight();
+		Play.Do("wait 0.5");
+		Play.Helpers.SetActive(true);
+		HelpersSpawner helpers = Play.Get<HelpersSpawner>("HelpersSpawner");
+		GameObject cloud = helpers.gameObjects[0];
+		float vy = Play.Finn.rigidbody.velocity.y;
+		cloud.GetComponent<ActionContainer>().reset();
+		cloud.transform.position = Play.Finn.transform.position;
+		Play.Do("wait 0.1");
+		Assert.True(Play.Finn.rigidbody.velocity.y >= vy + 200);
+		Assert.Contains("Finn ♪ cloud", Play.Screen());
+		Assert.False(Play.Finn.GetComponent<CloudForce>().enabled);
+	}
+
+	[Fact]
+	public void Job12_BirdsAreGatheredByTaps()
+	{
+		Flight();
+		Play.Do("wait 0.5");
+		Play.Finn.GetComponent<BirdsRider>().enabled = true;
+		Play.Do("wait 0.8", "tap Bird(Clone)", "wait 0.1");
+		Assert.Contains("Finn/Sprite = Finn1Birds", Play.Screen("Finn"));
+		Assert.True(Play.Until(() => !Play.Finn.GetComponent<BirdsRider>().enabled, 4));
+		Assert.NotNull(Play.Find("Feather(Clone)"));
+	}
+
+	[Fact]
+	public void Job13_TappedPenguinIsCountedAsAStar()
+	{
+		Flight();
+		for (int i = 0; i < 10; i++) Play.Do("key Z");
+		Assert.True(Play.Until(() => Play.Find("Penguin(Clone)") != null, 10));
+		Play.Do("wait 1", "tap Penguin(Clone)", "wait 0.1");
+		Assert.Equal(1, Play.Get<BeesCounter>("BeesCounter").count);
+		Assert.Contains("Top/Stars: 1", Play.Screen("Top"));
+	}
+
+	[Fact]
+	public void Job30_TouchOnAPenguinTapsIt()
+	{
+		Flight();
+		for (int i = 0; i < 10; i++) Play.Do("key Z");
+		Assert.True(Play.Until(() => Play.Find("Penguin(Clone)") != null, 10));
+		Play.Do("wait 1");
+		Host.Touch(Play.Find("Penguin(Clone)"));
+		Play.Do("wait 0.01");
+		Assert.Equal(1, Play.Get<BeesCounter>("BeesCounter").count);
+	}
+
+	[Fact]
+	public void Job14_CrashShowsTheSummaryAndAddsTheMoney()
+	{
+		Flight(money: 100);
+		Assert.True(Play.Until(() => Play.Find("SummaryPopup(Clone)") != null));
+		int distance = PlayerPrefs.GetInt("maxDistance");
+		Assert.True(distance > 0);
+		Assert.Contains("SummaryPopup(Clone)/Distance: " + distance, Play.Screen());
+		int total = PlayerPrefs.GetInt("money") - 100;
+		Assert.Equal(distance + PlayerPrefs.GetInt("maxHeight") + PlayerPrefs.GetInt("maxSpeed"), total);
+		Play.Do("wait 2.5");
+		for (int i = 0; i < 6; i++) Play.Do("fire", "wait 0.1");
+		Assert.Contains("SummaryPopup(Clone)/TotalScore: " + total, Play.Screen());
+		Assert.Contains("Money/Value: " + (100 + total), Play.Screen());
+		Play.Do("tap Continue", "wait 1");
+		Assert.NotNull(Play.Find("UpgradesPopup(Clone)"));
+	}
+}
