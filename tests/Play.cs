@@ -59,13 +59,13 @@ public static class Play
 		return condition();
 	}
 
-	// Marks every achievement but the given one as earned, so that it is the one mission left.
-	public static void OnlyMission(string id)
+	// Marks every achievement but the given ones as earned, so that they are the missions left.
+	public static void OnlyMission(params string[] ids)
 	{
 		System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
 		xml.Load(Path.Combine(System.AppContext.BaseDirectory, "Resources/Data/achievements.xml"));
 		foreach (System.Xml.XmlNode node in xml.SelectNodes("achievements/achievement"))
-			if (node.Attributes["id"].Value != id) PlayerPrefs.SetString(node.Attributes["id"].Value, "true");
+			if (!ids.Contains(node.Attributes["id"].Value)) PlayerPrefs.SetString(node.Attributes["id"].Value, "true");
 	}
 
 	// Marks every tutorial as read, so that none pauses the game.
