@@ -58,8 +58,9 @@ public class RuleTests
 	{
 		Flight();
 		float vy = Play.Finn.rigidbody.velocity.y;
-		Play.Do("key Z", "key M");
+		Play.Do("key Z");
 		Assert.True(Play.Finn.rigidbody.velocity.y > vy + 20);
+		Play.Do("key M");
 		Assert.Equal(1000000, PlayerPrefs.GetInt("money"));
 	}
 
