@@ -50,9 +50,7 @@ public class FlightTests
 	[Fact]
 	public void Job09_CosmosGivesAHelmAndAFastFallSetsFinnOnFire()
 	{
-		Play.Game(3, 0, Play.SeenTutorials);
-		Play.NoHelpers();
-		Play.Launch();
+		Play.Flight();
 		for (int i = 0; i < 25; i++) Play.Do("key Z");
 		Assert.True(Play.Until(() => Play.Finn.transform.position.y > 4000));
 		Play.Do("wait 0.1");
@@ -66,9 +64,7 @@ public class FlightTests
 	[Fact]
 	public void Job10_KickAddsSpeedAndStartsTheCooldown()
 	{
-		Play.Game(3, 0, Play.SeenTutorials);
-		Play.NoHelpers();
-		Play.Launch();
+		Play.Flight();
 		Assert.True(Play.Until(() => Play.Finn.canBeBoosted()));
 		float vx = Play.Finn.rigidbody.velocity.x;
 		Play.Do("tap Finn");
@@ -82,9 +78,7 @@ public class FlightTests
 	[Fact]
 	public void Job10_KickOnFireIsAnUberKick()
 	{
-		Play.Game(3, 0, Play.SeenTutorials);
-		Play.NoHelpers();
-		Play.Launch();
+		Play.Flight();
 		for (int i = 0; i < 10; i++) Play.Do("key Z");
 		Assert.True(Play.Until(() => Play.Finn.transform.position.y > 2000));
 		Play.Do("key C", "key C", "key C", "key C");

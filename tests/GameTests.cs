@@ -4,17 +4,10 @@ using Xunit;
 
 public class GameTests
 {
-	static void Flight(int turn = 3, int money = 0, System.Action save = null)
-	{
-		Play.Game(turn, money, () => { Play.SeenTutorials(); if (save != null) save(); });
-		Play.NoHelpers();
-		Play.Launch();
-	}
-
 	[Fact]
 	public void Job11_TapInTheZoneBouncesFinnOffJake()
 	{
-		Flight();
+		Play.Flight();
 		BounceController zone = Play.Get<BounceController>("BounceZone");
 		Assert.True(Play.Until(() => zone.isInsideTheCollider()));
 		Play.Do("fire");
@@ -28,7 +21,7 @@ public class GameTests
 	[Fact]
 	public void Job11_MissedBounceCrashesFinnIntoJake()
 	{
-		Flight();
+		Play.Flight();
 		Assert.True(Play.Until(() => Play.Find("Jake") == null));
 		Assert.True(Play.Finn.isCrashing());
 		Assert.Contains("Finn/Sprite = FinnJakeCrash1", Play.Screen("Finn"));
@@ -38,7 +31,7 @@ public class GameTests
 	[Fact]
 	public void Job12_TouchingAHelperStartsItsAction()
 	{
-		Flight();
+		Play.Flight();
 		Play.Do("wait 0.5");
 		Play.Helpers.SetActive(true);
 		HelpersSpawner helpers = Play.Get<HelpersSpawner>("HelpersSpawner");
@@ -55,7 +48,7 @@ public class GameTests
 	[Fact]
 	public void Job12_BirdsAreGatheredByTaps()
 	{
-		Flight();
+		Play.Flight();
 		Play.Do("wait 0.5");
 		Play.Finn.GetComponent<BirdsRider>().enabled = true;
 		Play.Do("wait 0.8", "tap Bird(Clone)", "wait 0.1");
@@ -67,7 +60,7 @@ public class GameTests
 	[Fact]
 	public void Job13_TappedPenguinIsCountedAsAStar()
 	{
-		Flight();
+		Play.Flight();
 		for (int i = 0; i < 10; i++) Play.Do("key Z");
 		Assert.True(Play.Until(() => Play.Find("Penguin(Clone)") != null, 10));
 		Play.Do("wait 1", "tap Penguin(Clone)", "wait 0.1");
@@ -78,7 +71,7 @@ public class GameTests
 	[Fact]
 	public void Job30_TouchOnAPenguinTapsIt()
 	{
-		Flight();
+		Play.Flight();
 		for (int i = 0; i < 10; i++) Play.Do("key Z");
 		Assert.True(Play.Until(() => Play.Find("Penguin(Clone)") != null, 10));
 		Play.Do("wait 1");
@@ -90,7 +83,7 @@ public class GameTests
 	[Fact]
 	public void Job14_CrashShowsTheSummaryAndAddsTheMoney()
 	{
-		Flight(money: 100);
+		Play.Flight(money: 100);
 		Assert.True(Play.Until(() => Play.Find("SummaryPopup(Clone)") != null));
 		int distance = PlayerPrefs.GetInt("maxDistance");
 		Assert.True(distance > 0);

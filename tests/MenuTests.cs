@@ -138,46 +138,37 @@ public class ScreenTests
 	[InlineData("fr_FR.UTF-8", "New Game", "Finn", "title")]
 	public void Job21_TitleSpeaksTheSystemLanguage(string lang, string newGame, string font, string image)
 	{
-		string old = Environment.GetEnvironmentVariable("LANG");
-		Environment.SetEnvironmentVariable("LANG", lang);
-		try
+		Play.InLanguage(lang, () =>
 		{
 			Play.Title();
 			Assert.Contains("Buttons/NewGame/text: " + newGame, Play.Screen());
 			Assert.Equal(font, Play.Get<TextMesh>("NewGame/text").font.name);
 			Assert.Equal(image, Play.Get<MeshRenderer>("Logo").material.mainTexture.name);
-		}
-		finally { Environment.SetEnvironmentVariable("LANG", old); }
+		});
 	}
 
 	[Fact]
 	public void Job21_LanguageManagerFallsBackAndReversesArabicLines()
 	{
-		string old = Environment.GetEnvironmentVariable("LANG");
-		Environment.SetEnvironmentVariable("LANG", "ar_EG.UTF-8");
-		try
+		Play.InLanguage("ar_EG.UTF-8", () =>
 		{
 			Play.Title();
 			LanguageManager language = Play.Get<LanguageManager>("LanguageManager");
 			Assert.Equal("?", language.getText("no_such_text"));
 			Assert.Equal("dnE ehT", language.getText("theEnd"));
 			Assert.Equal("؟ةديدج ةبعل ءدب\nكمدقت عيضيس", language.getText("restart"));
-		}
-		finally { Environment.SetEnvironmentVariable("LANG", old); }
+		});
 	}
 
 	[Fact]
 	public void Job21_UsaIsNotLocalized()
 	{
-		string old = Environment.GetEnvironmentVariable("LANG");
-		Environment.SetEnvironmentVariable("LANG", "es_ES.UTF-8");
-		try
+		Play.InLanguage("es_ES.UTF-8", () =>
 		{
 			Play.Start("--zone", "USA");
 			Play.Do("wait 3");
 			Assert.Contains("Buttons/NewGame/text: New Game", Play.Screen());
-		}
-		finally { Environment.SetEnvironmentVariable("LANG", old); }
+		});
 	}
 
 	[Theory]

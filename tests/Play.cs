@@ -43,6 +43,23 @@ public static class Play
 		Assert.Equal("GameWorldBackUp", Application.loadedLevelName);
 	}
 
+	// A turn with every tutorial read and no helpers, launched at a middle ratio.
+	public static void Flight(int turn = 3, int money = 0, System.Action save = null)
+	{
+		Game(turn, money, () => { SeenTutorials(); if (save != null) save(); });
+		NoHelpers();
+		Launch();
+	}
+
+	// Runs the test with the system language set to lang.
+	public static void InLanguage(string lang, System.Action test)
+	{
+		string old = System.Environment.GetEnvironmentVariable("LANG");
+		System.Environment.SetEnvironmentVariable("LANG", lang);
+		try { test(); }
+		finally { System.Environment.SetEnvironmentVariable("LANG", old); }
+	}
+
 	// Reads the first tutorial, then punts at the needle's first pass of the ratio.
 	public static void Launch(float ratio = 0.5f)
 	{

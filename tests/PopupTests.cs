@@ -4,16 +4,9 @@ using Xunit;
 
 public class PopupTests
 {
-	static void Flight(int turn = 3, int money = 0, System.Action save = null)
-	{
-		Play.Game(turn, money, () => { Play.SeenTutorials(); if (save != null) save(); });
-		Play.NoHelpers();
-		Play.Launch();
-	}
-
 	static void Upgrades(int money = 0, System.Action save = null)
 	{
-		Flight(3, money, save);
+		Play.Flight(3, money, save);
 		Assert.True(Play.Until(() => Play.Find("SummaryPopup(Clone)") != null));
 		Play.Do("wait 2.5");
 		for (int i = 0; i < 6; i++) Play.Do("fire", "wait 0.1");
@@ -116,7 +109,7 @@ public class PopupTests
 	[Fact]
 	public void Job18_PauseStopsTheGameUntilResumed()
 	{
-		Flight();
+		Play.Flight();
 		Play.Do("tap Pause", "wait 0.5");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("PausePopup/Resume = resume_button", Play.Screen());
@@ -141,7 +134,7 @@ public class PopupTests
 	[Fact]
 	public void Job20_ReachingTheCastleWinsTheGame()
 	{
-		Flight();
+		Play.Flight();
 		Play.Do("key W");
 		Assert.Contains("GameOut(Clone) ♪ iceKing", Play.Screen());
 		Assert.True(Play.Finn.GetComponent<LevelWiner>().enabled);

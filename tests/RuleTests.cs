@@ -5,17 +5,10 @@ using Xunit;
 
 public class RuleTests
 {
-	static void Flight(int turn = 3, System.Action save = null)
-	{
-		Play.Game(turn, 0, () => { Play.SeenTutorials(); if (save != null) save(); });
-		Play.NoHelpers();
-		Play.Launch();
-	}
-
 	[Fact]
 	public void Job22_MusicAndAmbienceFollowTheGame()
 	{
-		Flight();
+		Play.Flight();
 		Play.Do("wait 0.5");
 		string screen = Play.Screen();
 		Assert.Contains("GameMusic/Game ♪ ingame", screen);
@@ -31,7 +24,7 @@ public class RuleTests
 	[Fact]
 	public void Job24_CameraFollowsAndTheGroundScrollsWithTheDistance()
 	{
-		Flight();
+		Play.Flight();
 		for (int i = 0; i < 40; i++) Play.Do("key Z");
 		Play.Do("wait 1");
 		Assert.InRange(Camera.main.transform.position.x - Play.Finn.transform.position.x, 0, 200);
@@ -47,7 +40,7 @@ public class RuleTests
 	[Fact]
 	public void Job25_CloudsHandTheirParticlesToFinn()
 	{
-		Flight();
+		Play.Flight();
 		for (int i = 0; i < 10; i++) Play.Do("key Z");
 		Assert.True(Play.Until(() => Play.Find("CloudParticle(Clone)") != null));
 		Assert.Contains("♪ cloudPuff", Play.Screen());
@@ -56,7 +49,7 @@ public class RuleTests
 	[Fact]
 	public void Job31_DeveloperKeysPushFinnAndGiveMoney()
 	{
-		Flight();
+		Play.Flight();
 		float vy = Play.Finn.rigidbody.velocity.y;
 		Play.Do("key Z");
 		Assert.True(Play.Finn.rigidbody.velocity.y > vy + 20);
@@ -67,7 +60,7 @@ public class RuleTests
 	[Fact]
 	public void KickerStatesFollowTheFsmGroups()
 	{
-		Flight();
+		Play.Flight();
 		GameObject jake = Play.Find("Jake");
 		Assert.Equal(KickerAI.FOLLOW_STATE, jake.GetComponent<KickerAI>().fsm.currentGroup);
 		Assert.True(jake.GetComponent<KickerFollow>().enabled);
@@ -143,9 +136,7 @@ public class RuleTests
 	[Fact]
 	public void SummaryGivesMedalsOnlyForNewRecords()
 	{
-		Play.Game(3, 0, () => { Play.SeenTutorials(); PlayerPrefs.SetInt("maxDistance", 999999); });
-		Play.NoHelpers();
-		Play.Launch();
+		Play.Flight(3, 0, () => PlayerPrefs.SetInt("maxDistance", 999999));
 		Assert.True(Play.Until(() => Play.Find("SummaryPopup(Clone)") != null));
 		string screen = Play.Screen("SummaryPopup(Clone)");
 		Assert.DoesNotContain("DistanceMedal", screen);
