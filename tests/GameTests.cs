@@ -22,6 +22,8 @@ public class GameTests
 	public void Job11_MissedBounceCrashesFinnIntoJake()
 	{
 		Play.Flight();
+		Play.Do("fire");
+		Assert.False(Play.Get<BounceController>("BounceZone").isReady());
 		Assert.True(Play.Until(() => Play.Find("Jake") == null));
 		Assert.True(Play.Finn.isCrashing());
 		Assert.Contains("Finn/Sprite = FinnJakeCrash1", Play.Screen("Finn"));

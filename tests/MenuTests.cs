@@ -59,7 +59,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job03_TitleButtonsAreIdleWhileThePopupIsUp()
+	public void Job03_NoGivesTheButtonsBack()
 	{
 		Play.Title(turns: 1);
 		Play.Do("tap NewGame", "wait 0.5", "tap No", "wait 0.5", "tap Continue", "wait 1");
