@@ -39,7 +39,7 @@ public static partial class Scenes
 		sphere.radius = 80;
 		sphere.isTrigger = true;
 		go.AddComponent<Rigidbody>().useGravity = false;
-		go.AddComponent<RelativeVelocity>();
+		go.AddComponent<RelativeVelocity>().velocityMultiplier = new Vector2(0.2f, 0.2f);
 		go.AddComponent<OutScreenActivator>();
 		B.Sprite(B.Obj("Sprite", go), name.ToLowerInvariant(), 160, 160);
 		return go;
