@@ -13,9 +13,9 @@ public class MenuTests
 	public void Job01_BootGoesFromSplashToTheTitleOfTheZone(string zone, string platform, string title)
 	{
 		Play.Start("--zone", zone, "--platform", platform);
-		Play.Do("wait 1");
+		Play.Do("wait 0.3");
 		Assert.Equal("Splash", Play.Level);
-		Play.Do("wait 2");
+		Play.Do("wait 1");
 		Assert.Equal(title, Play.Level);
 		Assert.True(Play.Printed("level: GameStarter"));
 		Assert.True(Play.Printed(platform));

@@ -23,7 +23,7 @@ public static partial class Scenes
 	{
 		B.Keepers(false);
 		GameObject splash = B.Obj("Splash");
-		exSpriteAnimClip clip = B.Clip("Splash", false, 4, 0.5f).Event(3, "OnFrameReached");
+		exSpriteAnimClip clip = B.Clip("Splash", false, 4, 0.2f).Event(3, "OnFrameReached");
 		B.SpriteAnim(splash, clip).playAutomatically = true;
 		splash.AddComponent<SceneChanger>().sceneName = "GameStarter";
 	}
