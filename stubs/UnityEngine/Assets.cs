@@ -97,7 +97,6 @@ namespace UnityEngine
 		[SerializeField] Material _material = new Material();
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
 		public Material material { get { return _material; } set { _material = value; } }
-		public Material sharedMaterial { get { return _material; } set { _material = value; } }
 		internal override void OnCopied(Component original) { _material = new Material(_material); }
 
 		// A box at the object's world position, sized by its sprite where it has one, else by its world scale.

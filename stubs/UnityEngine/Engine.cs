@@ -55,7 +55,7 @@ namespace UnityEngine
 		}
 
 		// Runs a scene builder; the life cycle starts once every object and field is in place.
-		public static void Build(Action builder)
+		internal static void Build(Action builder)
 		{
 			pendingAwake = new List<Component>();
 			try { builder(); }

@@ -32,7 +32,6 @@ namespace UnityEngine
 			}
 		}
 		internal virtual Bounds worldBounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		public Bounds bounds { get { return worldBounds; } }
 	}
 
 	public class BoxCollider : Collider

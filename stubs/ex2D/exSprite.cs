@@ -43,10 +43,9 @@ public class exSprite : MonoBehaviour
 
 public class exSoftClip : MonoBehaviour
 {
-	public float width = 100;
 	public float height = 100;
-	public int clipListUpdates;
-	public void UpdateClipList() { clipListUpdates++; }
+	// Clipping is the renderer's work: there is no renderer here.
+	public void UpdateClipList() { }
 }
 
 public class exSpriteFont : MonoBehaviour
