@@ -100,3 +100,52 @@ public class GameTests
 		Assert.NotNull(Play.Find("UpgradesPopup(Clone)"));
 	}
 }
+
+public class RiderTests
+{
+	static T Ride<T>(int helper) where T : Rider
+	{
+		Play.Flight();
+		Play.Do("wait 0.5");
+		Play.Helpers.SetActive(true);
+		GameObject h = Play.Get<HelpersSpawner>("HelpersSpawner").gameObjects[helper];
+		h.GetComponent<ActionContainer>().reset();
+		h.transform.position = Play.Finn.transform.position;
+		Play.Do("wait 0.1");
+		Assert.True(Play.Finn.GetComponent<T>().enabled);
+		return Play.Finn.GetComponent<T>();
+	}
+
+	[Fact]
+	public void Job12_CometIsGrippedByTapsThenRidden()
+	{
+		Ride<CometRider>(5);
+		Assert.NotNull(Play.Find("CometBall(Clone)"));
+		Play.Do("fire", "fire", "fire", "wait 0.1");
+		Assert.Contains("Finn/Sprite = FinnCometRide", Play.Screen("Finn"));
+		Assert.Contains("Finn ♪ cometRide", Play.Screen());
+	}
+
+	[Fact]
+	public void Job12_FrozenFinnBreaksFreeByTaps()
+	{
+		IceRider ice = Ride<IceRider>(7);
+		Assert.True(Play.Finn.isFrozen());
+		Assert.Contains("Finn/Sprite = FinnFrozen_0", Play.Screen("Finn"));
+		for (int i = 0; i < 6 && ice.enabled; i++) Play.Do("tap Finn");
+		Assert.False(ice.enabled);
+		Assert.NotNull(Play.Find("IceParticle(Clone)"));
+	}
+
+	[Fact]
+	public void Job12_RainicornClimbsWhileTapped()
+	{
+		Ride<RainicornRider>(4);
+		for (int i = 0; i < 10; i++) Play.Do("fire");
+		Vector3 v = Play.Finn.rigidbody.velocity;
+		Assert.InRange(Mathf.Atan2(v.y, v.x), 0.3f, 0.45f);
+		Play.Do("wait 2");
+		v = Play.Finn.rigidbody.velocity;
+		Assert.True(Mathf.Atan2(v.y, v.x) < 0.3f);
+	}
+}
