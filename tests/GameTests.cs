@@ -71,6 +71,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void Job13_MissedPenguinDivesAndFliesOff()
+	{
+		Play.Flight();
+		for (int i = 0; i < 10; i++) Play.Do("key Z");
+		Assert.True(Play.Until(() => Play.Find("Penguin(Clone)") != null, 10));
+		EnemyAI penguin = Play.Get<EnemyAI>("Penguin(Clone)");
+		Assert.True(Play.Until(() => penguin.fsm.currentGroup == EnemyAI.GO_STATE || penguin.fsm.currentGroup == EnemyAI.GO_BACK_STATE, 6));
+		Assert.True(Play.Until(() => penguin.fsm.currentGroup == EnemyAI.LIMBO_STATE, 2));
+		Assert.False(penguin.gameObject.activeSelf);
+		Assert.Equal(0, Play.Get<BeesCounter>("BeesCounter").count);
+	}
+
+	[Fact]
 	public void Job30_TouchOnAPenguinTapsIt()
 	{
 		Play.Flight();
