@@ -94,7 +94,6 @@ namespace UnityEngine
 			state.weight = 1;
 			return true;
 		}
-		public void Stop() { foreach (AnimationState s in States.Values) s.enabled = false; }
 
 		void IAnimated.Advance(float deltaTime)
 		{

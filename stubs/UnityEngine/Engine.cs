@@ -327,29 +327,25 @@ namespace UnityEngine
 
 		static bool Runs(Behaviour b) { return b.alive && b.enabled && b.awoken && b.go.activeInHierarchy; }
 
-		static void Starts()
+		// Calls Start once, before the behaviour's first frame; false if it no longer runs after it.
+		static bool Started(Behaviour b)
 		{
-			foreach (Behaviour b in Live())
+			if (!b.started)
 			{
-				if (b.started || !Runs(b)) continue;
 				b.started = true;
 				if (Call(b, "Start") is IEnumerator routine) StartCoroutine((MonoBehaviour)b, routine, null);
 			}
+			return Runs(b);
+		}
+
+		static void Starts()
+		{
+			foreach (Behaviour b in Live()) if (Runs(b)) Started(b);
 		}
 
 		static void Each(string method)
 		{
-			foreach (Behaviour b in Live())
-			{
-				if (!Runs(b)) continue;
-				if (!b.started)
-				{
-					b.started = true;
-					if (Call(b, "Start") is IEnumerator routine) StartCoroutine((MonoBehaviour)b, routine, null);
-					if (!Runs(b)) continue;
-				}
-				Call(b, method);
-			}
+			foreach (Behaviour b in Live()) if (Runs(b) && Started(b)) Call(b, method);
 		}
 
 		// Runs one frame of the given real duration.

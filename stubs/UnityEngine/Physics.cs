@@ -84,19 +84,21 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		static List<Collider> Colliders()
+		static List<GameObject> ActiveObjects() { return Engine.SceneObjects().Where(g => g.activeInHierarchy).ToList(); }
+
+		static List<Collider> Colliders(List<GameObject> active)
 		{
 			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in Engine.SceneObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components) if (c is Collider col && col.enabled && col.alive) list.Add(col);
+			foreach (GameObject go in active)
+				foreach (Component c in go.components) if (c is Collider col && col.enabled && col.alive) list.Add(col);
 			return list;
 		}
 
 		internal static void Step(float dt)
 		{
-			List<Collider> colliders = Colliders();
-			foreach (Rigidbody body in colliders.Select(c => c.attachedRigidbody).Concat(Engine.SceneObjects().Where(g => g.activeInHierarchy).Select(g => g.rigidbody)).Where(r => r != null).Distinct().ToList())
+			List<GameObject> active = ActiveObjects();
+			List<Collider> colliders = Colliders(active);
+			foreach (Rigidbody body in active.Select(g => g.rigidbody).Where(r => r != null).ToList())
 			{
 				if (body.isKinematic) { body.force = Vector3.zero; continue; }
 				if (body.useGravity) body.velocity += gravity * dt;
@@ -175,7 +177,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = float.MaxValue;
-			foreach (Collider c in Colliders())
+			foreach (Collider c in Colliders(ActiveObjects()))
 			{
 				Bounds b = c.worldBounds;
 				if (ray.origin.x < b.min.x || ray.origin.x > b.max.x || ray.origin.y < b.min.y || ray.origin.y > b.max.y) continue;
