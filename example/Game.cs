@@ -54,14 +54,14 @@ public static class Game
 		for (int i = 0; i < frames && !Quit; i++) Frame();
 	}
 
-	// The first active object whose path is PATH or ends with /PATH (with a collider, for a tap).
+	// A PATH names an object by its whole path or by the path's end.
+	static bool Names(string path, string p) { return p == path || p.EndsWith("/" + path); }
+
+	// The first active object at PATH (with a collider, for a tap).
 	public static GameObject Find(string path, bool tappable = false)
 	{
 		foreach (GameObject go in Engine.SceneObjects())
-		{
-			string p = Host.PathOf(go);
-			if (go.activeInHierarchy && (p == path || p.EndsWith("/" + path)) && (!tappable || go.GetComponent<Collider>() != null)) return go;
-		}
+			if (go.activeInHierarchy && Names(path, Host.PathOf(go)) && (!tappable || go.GetComponent<Collider>() != null)) return go;
 		return null;
 	}
 
@@ -116,7 +116,7 @@ public static class Game
 		foreach (GameObject go in Engine.SceneObjects())
 		{
 			string p = Host.PathOf(go);
-			if (path != null && p != path && !p.EndsWith("/" + path) && !p.StartsWith(path + "/") && !p.Contains("/" + path + "/")) continue;
+			if (path != null && !Names(path, p) && !p.StartsWith(path + "/") && !p.Contains("/" + path + "/")) continue;
 			TextMesh text = go.GetComponent<TextMesh>();
 			if (text != null && Visible(go)) s.Append("\n" + p + ": " + text.text.Replace("\n", " / "));
 			exSprite sprite = go.GetComponent<exSprite>();
