@@ -57,11 +57,11 @@ public static class Game
 	// A PATH names an object by its whole path or by the path's end.
 	static bool Names(string path, string p) { return p == path || p.EndsWith("/" + path); }
 
-	// The first active object at PATH (with a collider, for a tap).
+	// The first active object at PATH (with an enabled collider, for a tap).
 	public static GameObject Find(string path, bool tappable = false)
 	{
 		foreach (GameObject go in Engine.SceneObjects())
-			if (go.activeInHierarchy && Names(path, Host.PathOf(go)) && (!tappable || go.GetComponent<Collider>() != null)) return go;
+			if (go.activeInHierarchy && Names(path, Host.PathOf(go)) && (!tappable || go.collider != null && go.collider.enabled)) return go;
 		return null;
 	}
 
@@ -79,10 +79,12 @@ public static class Game
 				Frame();
 				Frame();
 				break;
+			case "touch":
 			case "tap":
 			case "drag":
-				GameObject target = Find(words[1], true);
+				GameObject target = Find(words[1], words[0] != "touch");
 				if (target == null) { Engine.Output("not found: " + words[1]); break; }
+				if (words[0] == "touch") { Host.Touch(target); Frame(); break; }
 				Host.Click(target);
 				Frame();
 				if (words[0] == "drag")

@@ -35,10 +35,11 @@ public class FlightTests
 	[Fact]
 	public void Job09_HudFollowsTheFlight()
 	{
-		Play.Game(3, 0, Play.SeenTutorials);
-		Play.Launch();
+		Play.Game(3, 0, () => { Play.SeenTutorials(); PlayerPrefs.SetInt("JakeLaunchUpgrade", 4); PlayerPrefs.SetInt("upgradesBought", 45); });
+		Play.Launch(1);
 		Play.Do("wait 1");
 		Transform finn = Play.Finn.transform;
+		Assert.True(finn.position.y > 2000);
 		string screen = Play.Screen("HUD/Top");
 		Assert.Contains("Top/Distance: " + Mathf.Round(finn.position.x / 10), screen);
 		Assert.Contains("Top/Height: " + Mathf.Round(finn.position.y / 10), screen);

@@ -90,8 +90,7 @@ public class GameTests
 		for (int i = 0; i < 10; i++) Play.Do("key Z");
 		Assert.True(Play.Until(() => Play.Find("Penguin(Clone)") != null, 10));
 		Play.Do("wait 1");
-		Host.Touch(Play.Find("Penguin(Clone)"));
-		Play.Do("wait 0.01");
+		Play.Do("touch Penguin(Clone)");
 		Assert.Equal(1, Play.Get<BeesCounter>("BeesCounter").count);
 	}
 
@@ -111,15 +110,16 @@ public class GameTests
 		Assert.Contains("Money/Value: " + (100 + total), Play.Screen());
 		Play.Do("tap Continue", "wait 1");
 		Assert.NotNull(Play.Find("UpgradesPopup(Clone)"));
+		Assert.True(Play.Until(() => Play.Finn.rigidbody.velocity.x == 0, 5));
 	}
 }
 
 public class RiderTests
 {
-	static T Ride<T>(int helper) where T : Rider
+	static T Ride<T>(int helper, float after = 0.5f) where T : Rider
 	{
 		Play.Flight();
-		Play.Do("wait 0.5");
+		Play.Do("wait " + after);
 		Play.Helpers.SetActive(true);
 		GameObject h = Play.Get<HelpersSpawner>("HelpersSpawner").gameObjects[helper];
 		h.GetComponent<ActionContainer>().reset();
@@ -148,6 +148,15 @@ public class RiderTests
 		for (int i = 0; i < 6 && ice.enabled; i++) Play.Do("tap Finn");
 		Assert.False(ice.enabled);
 		Assert.NotNull(Play.Find("IceParticle(Clone)"));
+	}
+
+	[Fact]
+	public void Job14_FrozenFallIsBuried()
+	{
+		Ride<IceRider>(7, 1.5f);
+		Assert.True(Play.Until(() => Play.Finn.hasCrashed(), 3));
+		Assert.Contains("Finn/Sprite = FinnBurried", Play.Screen("Finn"));
+		Assert.NotNull(Play.Find("IceExplosion(Clone)"));
 	}
 
 	[Fact]

@@ -46,12 +46,12 @@ public class PopupTests
 	[Fact]
 	public void Job16_MissionIsShownAndCompletedInFlight()
 	{
-		Play.Game(3, 0, () => { Play.SeenTutorials(); Play.OnlyMission("achievement_vel"); });
+		Play.Game(3, 0, () => { Play.SeenTutorials(); Play.OnlyMission("achievement_distance"); });
 		Play.Do("wait 2.5");
-		Assert.Contains("AchievementPopup/Text: Reach a speed of 50", Play.Screen());
+		Assert.Contains("AchievementPopup/Text: Fly 500 more meters\n", Play.Screen());
 		Play.NoHelpers();
 		Play.Launch();
-		Assert.True(PlayerPrefs.HasKey("achievement_vel"));
+		Assert.True(Play.Until(() => PlayerPrefs.HasKey("achievement_distance")));
 		Assert.Contains("AchievementPopup/CompleteIcon = achievement_complete", Play.Screen());
 		Assert.Contains("Top/Stars: 1", Play.Screen());
 	}
@@ -72,6 +72,10 @@ public class PopupTests
 		Assert.True(items.localPosition.y > y + 10);
 		Play.Do("tap Up", "wait 3");
 		Assert.InRange(items.localPosition.y, y + 100, y + 130);
+		AchievementsScroller scroller = Play.Get<AchievementsScroller>("AchievementsItems");
+		for (int i = 0; i < scroller.lines; i++) Play.Do("tap Up");
+		Play.Do("wait 5");
+		Assert.InRange(items.localPosition.y, y + (scroller.lines - 1) * scroller.lineHeight, y + scroller.lines * scroller.lineHeight);
 		Play.Do("tap UpgradesButton", "wait 1");
 		Assert.Equal(2, Engine.SceneObjects().Count(g => g.name == "UpgradesPopup(Clone)"));
 	}

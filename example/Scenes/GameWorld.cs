@@ -29,9 +29,11 @@ public static partial class Scenes
 		return go;
 	}
 
-	static GameObject Helper(string name, string action, string anim = "")
+	// first: a script that must hear Finn's touch before ActionContainer moves the helper away
+	static GameObject Helper(string name, string action, string anim = "", System.Type first = null)
 	{
 		GameObject go = B.Prefab(name);
+		if (first != null) go.AddComponent(first);
 		ActionContainer container = go.AddComponent<ActionContainer>();
 		container.action = action;
 		container.anim = anim;
@@ -182,8 +184,8 @@ public static partial class Scenes
 		birds.bird = bird;
 
 		GameObject helpersObject = B.Obj("HelpersSpawner");
-		GameObject blastronaut = Helper("Blastronaut", "BlastronautForce");
-		blastronaut.AddComponent<BlastronautShoot>().laser = Flyer("Laser");
+		GameObject blastronaut = Helper("Blastronaut", "BlastronautForce", "", typeof(BlastronautShoot));
+		blastronaut.GetComponent<BlastronautShoot>().laser = Flyer("Laser");
 		GameObject marceline = Helper("Marceline", "MarcelineForce", "MarcelineKiss");
 		B.Anim(marceline.transform.Find("Sprite").gameObject, false, new AnimationClip("MarcelineFly", 1), new AnimationClip("MarcelineKiss", 1));
 		marceline.transform.Find("Sprite").gameObject.AddComponent<AnimationTimelineControl>();
@@ -263,6 +265,7 @@ public static partial class Scenes
 		winer.GameOut = gameOut;
 		winer.enabled = false;
 		IceRider ice = Rider<IceRider>(finn, helpersObject, 3, "FinnFrozen");
+		ice.verticalLimit = -354; // the floor's level: a frozen fall ends on the floor, buried
 		ice.particle = iceParticle;
 		ice.qty = 5;
 		ice.radius = 30;

@@ -8,7 +8,8 @@ public static partial class Scenes
 	static void Hud(GameObject cam, LanguageManager language, DataContainer data, AchievementsManager achievements, TutorialsManager tutorials,
 		BeesCounter bees, PopupManager popups, GameObject finn, GameObject jake, BounceController bounce)
 	{
-		GameObject hud = B.Obj("HUD", cam, 0, 0, 20);
+		// far behind the world's plane, so that the HUD's and its popups' colliders never meet Finn and the world's bodies
+		GameObject hud = B.Obj("HUD", cam, 0, 0, 200);
 		B.Anim(hud, false, new AnimationClip("HUDOut", 0.5f));
 		GameObject top = B.Obj("Top", hud), bottomRight = B.Obj("BottomRight", hud), popupsContainer = B.Obj("Popups", hud);
 		top.AddComponent<ScreenAligner>().position = ScreenAligner.Position.Top;

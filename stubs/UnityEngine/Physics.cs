@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's physics: rigidbodies under gravity, box overlaps with trigger and collision messages, the floor's push-out and taps' raycasts.
+// Stand-in for the Unity engine's physics: rigidbodies under gravity, box overlaps with trigger and collision messages, the floor's push-out with friction and taps' raycasts.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -82,6 +82,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		const float FRICTION = 0.6f;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		static List<GameObject> ActiveObjects() { return Engine.SceneObjects().Where(g => g.activeInHierarchy).ToList(); }
@@ -163,7 +164,12 @@ namespace UnityEngine
 			if (m.center.y >= s.center.y)
 			{
 				p.y += s.max.y - m.min.y;
-				if (body.velocity.y < 0) body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
+				if (body.velocity.y < 0)
+				{
+					// friction (Unity's default 0.6): the speed along the solid loses up to 0.6 times the speed the solid took
+					float vx = body.velocity.x, slow = Mathf.Min(Mathf.Abs(vx), FRICTION * -body.velocity.y);
+					body.velocity = new Vector3(vx - (vx > 0 ? slow : -slow), 0, body.velocity.z);
+				}
 			}
 			else
 			{

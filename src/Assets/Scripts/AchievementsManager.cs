@@ -54,7 +54,7 @@ public class AchievementsManager : MonoBehaviour {
                 currentAchievementText = text;
                 currentTrigger = System.Convert.ToInt32(trigger);
 
-                text = text.Replace("c$", trigger);
+                text = text.Replace("c$", trigger).Replace("s$", currentTrigger > 1 ? "s" : string.Empty);
                 text = text.Replace("$c", trigger);
             }
 
