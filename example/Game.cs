@@ -70,6 +70,8 @@ public static class Game
 	{
 		string[] words = command.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return !Quit;
+		int needed = words[0] == "drag" ? 3 : words[0] == "wait" || words[0] == "key" || words[0] == "tap" || words[0] == "touch" ? 2 : 1;
+		if (words.Length < needed) { Engine.Output("missing argument: " + command.Trim()); return !Quit; }
 		switch (words[0])
 		{
 			case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
@@ -85,12 +87,12 @@ public static class Game
 				GameObject target = Find(words[1], words[0] != "touch");
 				if (target == null) { Engine.Output("not found: " + words[1]); break; }
 				if (words[0] == "touch") { Host.Touch(target); Frame(); break; }
+				float dy = words[0] == "drag" ? float.Parse(words[2], CultureInfo.InvariantCulture) : 0; // read before the press
 				Host.Click(target);
 				Frame();
 				if (words[0] == "drag")
 				{
 					int frames = Mathf.Max(1, Application.targetFrameRate / 2);
-					float dy = float.Parse(words[2], CultureInfo.InvariantCulture);
 					for (int i = 0; i < frames; i++) { Host.MoveMouse(dy / frames); Frame(); }
 				}
 				Host.Release();

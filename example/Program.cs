@@ -7,6 +7,7 @@ public static class Program
 		Game.Boot(args);
 		string line;
 		while (!Game.Quit && (line = Console.ReadLine()) != null)
-			if (!Game.Do(line)) break;
+			try { if (!Game.Do(line)) break; }
+			catch (Exception e) when (e is FormatException || e is ArgumentException) { UnityEngine.Engine.Output("bad command: " + line.Trim()); }
 	}
 }

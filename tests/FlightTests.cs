@@ -7,7 +7,7 @@ public class FlightTests
 	[Fact]
 	public void Job08_PuntWaitsForTheTutorialThenFlingsFinn()
 	{
-		Play.Game();
+		Play.Game(1, 0, Play.German);
 		Play.Do("wait 2");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("TutorialPopup(Clone)/Text: Tap the power meter", Play.Screen());
@@ -65,7 +65,7 @@ public class FlightTests
 	[Fact]
 	public void Job10_KickAddsSpeedAndStartsTheCooldown()
 	{
-		Play.Flight();
+		Play.Flight(save: () => { Play.German(); PlayerPrefs.SetInt("JakeKickUpgrade", 1); });
 		Assert.True(Play.Until(() => Play.Finn.canBeBoosted()));
 		float vx = Play.Finn.rigidbody.velocity.x;
 		Play.Do("tap Finn");

@@ -112,21 +112,48 @@ public class GameTests
 		Assert.NotNull(Play.Find("UpgradesPopup(Clone)"));
 		Assert.True(Play.Until(() => Play.Finn.rigidbody.velocity.x == 0, 5));
 	}
+
+	[Fact]
+	public void Job14_ContinueDuringTheCountStopsIt()
+	{
+		Play.Flight();
+		Assert.True(Play.Until(() => Play.Find("SummaryPopup(Clone)") != null));
+		Play.Do("tap Continue", "wait 3");
+		Assert.NotNull(Play.Find("UpgradesPopup(Clone)"));
+		Assert.False(Play.Printed("Unity3D Android: BGO_APP_PAGEVIEW | Game Results | Game |  | AYAKM | CN"));
+	}
 }
 
 public class RiderTests
 {
 	static T Ride<T>(int helper, float after = 0.5f) where T : Rider
 	{
+		Touch(helper, after, Vector3.zero);
+		Play.Do("wait 0.1");
+		Assert.True(Play.Finn.GetComponent<T>().enabled);
+		return Play.Finn.GetComponent<T>();
+	}
+
+	// A flight in which the helper meets Finn at the given offset from him.
+	static void Touch(int helper, float after, Vector3 offset)
+	{
 		Play.Flight();
 		Play.Do("wait " + after);
 		Play.Helpers.SetActive(true);
 		GameObject h = Play.Get<HelpersSpawner>("HelpersSpawner").gameObjects[helper];
 		h.GetComponent<ActionContainer>().reset();
-		h.transform.position = Play.Finn.transform.position;
-		Play.Do("wait 0.1");
-		Assert.True(Play.Finn.GetComponent<T>().enabled);
-		return Play.Finn.GetComponent<T>();
+		h.transform.position = Play.Finn.transform.position + offset;
+	}
+
+	[Fact]
+	public void Job12_BlastronautAimsItsLaserByTheSideFinnComesFrom()
+	{
+		foreach (float dx in new[] { 100f, -40f })
+		{
+			Touch(2, 0.5f, new Vector3(dx, 50, 0));
+			Play.Do("wait 0.02");
+			Assert.Equal(Mathf.Sign(dx), Mathf.Sign(Play.Find("Laser(Clone)").transform.up.x));
+		}
 	}
 
 	[Fact]
@@ -134,8 +161,10 @@ public class RiderTests
 	{
 		Ride<CometRider>(5);
 		Assert.NotNull(Play.Find("CometBall(Clone)"));
+		Play.Do("fire", "fire", "fire", "fire", "wait 0.1");
+		Assert.Contains("Finn/Sprite = FinnComet_", Play.Screen("Finn")); // each tap counts once, whatever the frame's physics steps
 		Play.Do("fire", "fire", "fire", "wait 0.1");
-		Assert.Contains("Finn/Sprite = FinnCometRide", Play.Screen("Finn"));
+		Assert.Contains("Finn/Sprite = FinnCometRide_", Play.Screen("Finn"));
 		Assert.Contains("Finn ♪ cometRide", Play.Screen());
 	}
 
@@ -163,6 +192,7 @@ public class RiderTests
 	public void Job12_RainicornClimbsWhileTapped()
 	{
 		Ride<RainicornRider>(4);
+		Assert.Contains("Finn/Sprite = FinnRainicorn_", Play.Screen("Finn"));
 		for (int i = 0; i < 10; i++) Play.Do("fire");
 		Vector3 v = Play.Finn.rigidbody.velocity;
 		Assert.InRange(Mathf.Atan2(v.y, v.x), 0.3f, 0.45f);

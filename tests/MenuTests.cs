@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -89,6 +90,22 @@ public class MenuTests
 		Assert.Null(Play.Find("Continue"));
 		Play.Do("key Escape");
 		Assert.True(Play.Printed("quit"));
+	}
+
+	[Fact]
+	public void Job01_StartReportsACommandItCantReadAndGoesOn()
+	{
+		File.Delete("PlayerPrefs.txt");
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("turnNum", 1);
+		Game.Echo = false;
+		TextReader stdin = Console.In;
+		Console.SetIn(new StringReader("wait 3\nwait\ntap\ndrag Continue\ndrag Continue up\nkey r\nwait 0.1\n"));
+		try { Program.Main(new string[0]); }
+		finally { Console.SetIn(stdin); }
+		Assert.True(Play.Printed("missing argument: drag Continue"));
+		Assert.True(Play.Printed("bad command: key r"));
+		Assert.Equal("GameIntroEur", Play.Level);
 	}
 }
 
@@ -252,6 +269,9 @@ public class ServiceTests
 		Play.Do("wait 0.2");
 		SoundManager.Instance.playFreeSound("bounce", Vector3.zero);
 		Assert.Contains("One shot audio 0 ♪ bounce 1", Play.Screen());
+		Play.German();
+		SoundManager.Instance.playSound("menu", source);
+		Assert.Equal(0.8f, source.volume);
 	}
 
 	[Fact]

@@ -60,6 +60,9 @@ public static class Play
 		finally { System.Environment.SetEnvironmentVariable("LANG", old); }
 	}
 
+	// A device whose locale writes decimals with a comma, as the save's step before the game loads.
+	public static void German() { System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); }
+
 	// Reads the first tutorial, then punts at the needle's first pass of the ratio.
 	public static void Launch(float ratio = 0.5f)
 	{

@@ -99,7 +99,8 @@ public static partial class Scenes
 		PlayerAI player = finn.AddComponent<PlayerAI>();
 		FinnScript finnScript = finn.AddComponent<FinnScript>();
 		GameObject finnSprite = B.Obj("Sprite", finn);
-		B.SpriteAnim(finnSprite, B.Clip("FinnIdle", true, 2), B.Clip("FinnFrozen", false, 5), B.Clip("FinnComet", false, 5));
+		B.SpriteAnim(finnSprite, B.Clip("FinnIdle", true, 2), B.Clip("FinnFrozen", false, 5), B.Clip("FinnComet", false, 5),
+			B.Clip("FinnRainicorn", true, 2), B.Clip("FinnLordMonochromicorn", true, 2), B.Clip("FinnBirds", true, 2), B.Clip("FinnCometRide", true, 2));
 		finnSprite.AddComponent<AnimationControl>();
 		GameObject.Find("MusicManager").GetComponent<MusicManager>().player = finn.transform;
 		AmbientSoundManager ambience = B.Obj("AmbientSoundManager").AddComponent<AmbientSoundManager>();

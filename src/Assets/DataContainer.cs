@@ -61,7 +61,7 @@ public class DataContainer : MonoBehaviour
 		
 		foreach (XmlAttribute attr in level.Attributes)
 		{
-			variables.Add(attr.Name.ToString(), (float) Convert.ToDouble(attr.Value.ToString()));
+			variables.Add(attr.Name.ToString(), (float) Convert.ToDouble(attr.Value.ToString(), System.Globalization.CultureInfo.InvariantCulture));
 		}
 		
 		return variables;
@@ -71,7 +71,7 @@ public class DataContainer : MonoBehaviour
 	{
 		XmlNode variable = variableXml.SelectSingleNode("variables/variable[@name='"+name+"']");
 		
-		return (float) Convert.ToDouble(variable.Attributes.GetNamedItem("value").Value);
+		return (float) Convert.ToDouble(variable.Attributes.GetNamedItem("value").Value, System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	public int getCurrentMoney()

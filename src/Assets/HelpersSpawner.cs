@@ -38,7 +38,7 @@ public class HelpersSpawner : MonoBehaviour
 		
 		for(int i=0; i<_alocatedGOIndex.Length; i++)
 		{
-			int id1 = (int) Mathf.Floor(Random.value*(_alocatedGOIndex.Length));
+			int id1 = (int) Mathf.Min(Mathf.Floor(Random.value*(_alocatedGOIndex.Length)), _alocatedGOIndex.Length - 1);
 			int temp = _alocatedGOIndex[i];
 			_alocatedGOIndex[i] = _alocatedGOIndex[id1];
 			_alocatedGOIndex[id1] = temp;

@@ -74,9 +74,9 @@ public class SoundManager : MonoBehaviour
 			print("ID: "+id+" not found.");
 		}
 		
-		float volume = float.Parse(sound.Attributes.GetNamedItem("volume").Value);
-		float time = float.Parse(sound.Attributes.GetNamedItem("time").Value);
-		ulong delaySamples = (ulong) ((long) OUTPUT_RATE / source.clip.frequency * (float.Parse(sound.Attributes.GetNamedItem("delay").Value) * source.clip.frequency));
+		float volume = float.Parse(sound.Attributes.GetNamedItem("volume").Value, System.Globalization.CultureInfo.InvariantCulture);
+		float time = float.Parse(sound.Attributes.GetNamedItem("time").Value, System.Globalization.CultureInfo.InvariantCulture);
+		ulong delaySamples = (ulong) ((float) OUTPUT_RATE / source.clip.frequency * (float.Parse(sound.Attributes.GetNamedItem("delay").Value, System.Globalization.CultureInfo.InvariantCulture) * source.clip.frequency));
 		bool loop = sound.Attributes.GetNamedItem("loop").Value.ToLower() == "true";
 		
 		source.volume = volume;
@@ -102,7 +102,7 @@ public class SoundManager : MonoBehaviour
 	{
 		XmlNode sound = xmlDoc.SelectSingleNode("sounds/sound[@id='"+id+"']");
 		
-		float volume = float.Parse(sound.Attributes.GetNamedItem("volume").Value);
+		float volume = float.Parse(sound.Attributes.GetNamedItem("volume").Value, System.Globalization.CultureInfo.InvariantCulture);
 		
 		return volume;
 	}

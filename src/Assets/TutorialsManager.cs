@@ -31,7 +31,7 @@ public class TutorialsManager : MonoBehaviour
 			XmlNode tutorial = xmlDoc.SelectNodes("tutorials/tutorial[@id='"+id+"']").Item(0);
 			GameObject go = (GameObject) Instantiate(tutorialPopup);
 			_currentTutorialPopup = go.GetComponent<TutorialPopup>();
-			_currentTutorialPopup.delayTime = float.Parse(tutorial.Attributes.GetNamedItem("delay").Value);
+			_currentTutorialPopup.delayTime = float.Parse(tutorial.Attributes.GetNamedItem("delay").Value, System.Globalization.CultureInfo.InvariantCulture);
 			_currentTutorialPopup.stopsGameplay = tutorial.Attributes.GetNamedItem("stop").Value == "true";
 			_currentTutorialPopup.tutorialKey = id;
 			_currentTutorialPopup.setIcon(tutorial.Attributes.GetNamedItem("icon").Value);

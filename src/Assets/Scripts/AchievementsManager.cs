@@ -38,7 +38,7 @@ public class AchievementsManager : MonoBehaviour {
 
         // Select a random achievement from the generated list
         if (achievements.Count > 0 && PlayerPrefs.GetInt("turnNum") > 1) {
-            int index = (int)Mathf.Floor(Random.value * achievements.Count);
+            int index = (int)Mathf.Min(Mathf.Floor(Random.value * achievements.Count), achievements.Count - 1);
 
             string id = achievements[index].Attributes.GetNamedItem("id").Value;
             string icon = achievements[index].Attributes.GetNamedItem("icon").Value;
@@ -107,7 +107,7 @@ public class AchievementsManager : MonoBehaviour {
     public bool checkAchivement(string id, int value, bool trigger = true) {
         if (id == currentAchievementId || id == "achievement_princess") {
             if (!PlayerPrefs.HasKey(id)) {
-                if (currentAchievementText != string.Empty && id != "achievement_princess") {
+                if (achievementPopup != null && currentAchievementText != string.Empty && id != "achievement_princess") {
                     int remainingToAchieve = Mathf.Max(currentTrigger - value, 1);
                     achievementPopup.updateText(currentAchievementText.Replace("c$", remainingToAchieve.ToString()).Replace("s$", remainingToAchieve > 1 ? "s" : string.Empty));
                 }
@@ -128,7 +128,7 @@ public class AchievementsManager : MonoBehaviour {
     public bool checkAchivementByEquality(string id, int value, bool trigger = true) {
         if (id == currentAchievementId || id == "achievement_princess") {
             if (!PlayerPrefs.HasKey(id)) {
-                if (currentAchievementText != string.Empty && id != "achievement_princess") {
+                if (achievementPopup != null && currentAchievementText != string.Empty && id != "achievement_princess") {
                     int remainingToAchieve = Mathf.Max(currentTrigger - value, 1);
                     achievementPopup.updateText(currentAchievementText.Replace("c$", remainingToAchieve.ToString()).Replace("$c", remainingToAchieve.ToString()));
                 }

@@ -21,7 +21,7 @@ public class EnemyWait : UnityEngine.MonoBehaviour
 	{
 		_currentTime += UnityEngine.Time.deltaTime;
 		
-		GetComponent<EnemyAI>().currentSpeed *= UnityEngine.Time.deltaTime*10;
+		GetComponent<EnemyAI>().currentSpeed *= Mathf.Max(0, 1 - UnityEngine.Time.deltaTime*10);
 		if(_currentTime > MAX_TIME)
 		{
 			GetComponent<EnemyAI>().fsm.changeToGroup(EnemyAI.ATTACK_STATE);

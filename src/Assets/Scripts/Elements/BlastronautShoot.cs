@@ -19,6 +19,6 @@ public class BlastronautShoot : MonoBehaviour {
         GameObject newLaser = Instantiate(laser, transform.position, Quaternion.identity) as GameObject;
         newLaser.rigidbody.velocity = rigidbody.velocity;
 
-        newLaser.transform.eulerAngles = new Vector3(0, 0, Vector3.Angle(transform.up, diff));
+        newLaser.transform.eulerAngles = new Vector3(0, 0, Vector3.Angle(transform.up, diff) * Mathf.Sign(Vector3.Cross(transform.up, diff).z));
     }
 }

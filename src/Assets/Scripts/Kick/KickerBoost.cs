@@ -48,6 +48,7 @@ public class KickerBoost : MonoBehaviour {
     private void Update() {
         if (!GetComponent<KickerAI>().player.GetComponent<FinnScript>().isFlying()) {
             BroadcastMessage("ChangeAndStop", "JakeJumpAndKick");
+            Time.timeScale = 1;
             GetComponent<KickerAI>().fsm.changeToGroup(KickerAI.FALL_STATE);
         }
     }

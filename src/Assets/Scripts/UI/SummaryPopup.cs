@@ -169,7 +169,7 @@ public class SummaryPopup : MonoBehaviour
         }
         else
         {
-		    StartCoroutine(this.countScore());
+		    StartCoroutine("countScore");
         }
 	}
 	

@@ -92,7 +92,7 @@ public class BirdsRider : Rider {
 						
 		BroadcastMessage("Change", "FinnFly6");
 		
-		for(int i = 0; i < currentQty; i++) {
+		for(int i = 0; i < qty; i++) {
 			
 			GameObject bird = _birds[i];
 			

@@ -59,7 +59,7 @@ public class CometRider : Rider {
 			
 			esa.SetFrame (anim, (int)Mathf.Floor(framesNum * (currentGrip/grip)));
 			
-			if(Input.GetButtonDown("Fire1")) {
+			if(pressed) {
 				currentGrip += 20*Time.deltaTime;
 			} else {
 				currentGrip -= Time.deltaTime;

@@ -30,9 +30,9 @@ public class TargetFollower : MonoBehaviour {
 			return;
 		}
 		
-		float x = transform.position.x + (Mathf.Clamp(target.transform.position.x, 
+		float x = transform.position.x + (Mathf.Clamp(target.transform.position.x + 100, 
 						widths[widthIndex] + 512*(widthIndex == 0 ? 0 : 1), 
-						widths[widthIndex + 1] - 512) - transform.position.x)* xInc + 100;
+						widths[widthIndex + 1] - 512) - transform.position.x)* xInc;
 		float y = transform.position.y + (Mathf.Clamp(target.transform.position.y, 
 						heights[heightIndex] + 384*(heightIndex == 0 ? 0 : 1), 
 						heights[heightIndex + 1] - 384) - transform.position.y)* yInc;

@@ -34,8 +34,8 @@ public class IceRider : Rider
 	protected override void FixedUpdate() {
 		
 		base.FixedUpdate();
-		esa.SetFrame(anim, (int)Mathf.Floor(framesNum * (currentGrip/grip)));
 		currentGrip = Mathf.Clamp(currentGrip , 0 , grip);
+		esa.SetFrame(anim, (int)Mathf.Floor(framesNum * (currentGrip/grip)));
 		
 		float vx = gameObject.rigidbody.velocity.x;
 		float vy = gameObject.rigidbody.velocity.y;

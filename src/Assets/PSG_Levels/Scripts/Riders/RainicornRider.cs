@@ -28,7 +28,7 @@ public class RainicornRider : Rider {
 		float force = rigidbody.velocity.magnitude;
 		float angle = Mathf.Atan2(rigidbody.velocity.y, rigidbody.velocity.x);
 	
-		if(Input.GetButtonDown ("Fire1")) {
+		if(pressed) {
 			clickCounter += Time.deltaTime * 7;
 		} else {
 			clickCounter -= Time.deltaTime * 0.5f;

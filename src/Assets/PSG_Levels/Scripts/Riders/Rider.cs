@@ -20,6 +20,11 @@ public class Rider : MonoBehaviour
 		
 	}
 	
+	// a tap is kept until the next physics step reads it, once
+	void Update () {
+		if(Input.GetButtonDown("Fire1")) pressed = true;
+	}
+	
 	protected virtual void OnEnable () {
 		GetComponent<FinnScript>().collideWithHelpers = false;
 		spawner.active = false;
@@ -41,6 +46,7 @@ public class Rider : MonoBehaviour
 		currentTime-=Time.deltaTime;
 		
 		applyForce();
+		pressed = false;
 		
 		
 		if(currentTime<0 || transform.position.y<verticalLimit) {
