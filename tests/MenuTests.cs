@@ -95,10 +95,7 @@ public class MenuTests
 	[Fact]
 	public void Job01_StartReportsACommandItCantReadAndGoesOn()
 	{
-		File.Delete("PlayerPrefs.txt");
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt("turnNum", 1);
-		Game.Echo = false;
+		Play.Title(turns: 1);
 		TextReader stdin = Console.In;
 		Console.SetIn(new StringReader("wait 3\nwait\ntap\ndrag Continue\ndrag Continue up\nkey r\nwait 0.1\n"));
 		try { Program.Main(new string[0]); }

@@ -60,7 +60,7 @@ public static class Play
 		finally { System.Environment.SetEnvironmentVariable("LANG", old); }
 	}
 
-	// A device whose locale writes decimals with a comma, as the save's step before the game loads.
+	// A device whose locale writes decimals with a comma (until the next Boot sets the invariant one).
 	public static void German() { System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); }
 
 	// Reads the first tutorial, then punts at the needle's first pass of the ratio.
