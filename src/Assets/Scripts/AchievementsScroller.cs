@@ -26,9 +26,9 @@ public class AchievementsScroller : MonoBehaviour
 	void Update()
 	{
 		Vector3 destiny = new Vector3 (container.localPosition.x, initialPosition.y + line * lineHeight, container.localPosition.z); 
-		Vector3 playerVelocity = (destiny - container.transform.localPosition) * (Time.deltaTime*4); 
-		playerVelocity = new Vector3 (0, Mathf.Clamp (playerVelocity.y, -20f, 20f), 0);
-		container.transform.localPosition += playerVelocity;
+		Vector3 velocity = (destiny - container.transform.localPosition) * (Time.deltaTime*4); 
+		velocity = new Vector3 (0, Mathf.Clamp (velocity.y, -20f, 20f), 0);
+		container.transform.localPosition += velocity;
 
 	}
 

@@ -4,16 +4,16 @@ using UnityEngine.SocialPlatforms.GameCenter;
 using System;
 
 public class GCAchievement {
-	public String k;
-	public float v;
+	public String id;
+	public float objective;
 	
-	public GCAchievement(String k){
-		this.k = k;
-		this.v = 0;
+	public GCAchievement(String id){
+		this.id = id;
+		this.objective = 0;
 	}
-	public GCAchievement(String k, float v){
-		this.k = k;
-		this.v = v;
+	public GCAchievement(String id, float objective){
+		this.id = id;
+		this.objective = objective;
 	}
 }
 
@@ -41,7 +41,7 @@ public static class GCAchievements
 			return;
 		}
 		
-		if(obj.k == String.Empty) {
+		if(obj.id == String.Empty) {
 			return;
 		}
 		
@@ -49,8 +49,8 @@ public static class GCAchievements
 			return;
 		}
 
-		string achievement_id = obj.k;
-		float objective = obj.v;
+		string achievement_id = obj.id;
+		float objective = obj.objective;
 		
 		if(num < objective) {
 			return;
@@ -69,7 +69,7 @@ public static class GCAchievements
 			}
 	    });
 		
-		obj.k = string.Empty;
+		obj.id = string.Empty;
 		
 	}
 }

@@ -10,8 +10,8 @@ public class TextureRamWatcher : MonoBehaviour {
 		int total = 0;
 		
 			Object[] resources = Resources.FindObjectsOfTypeAll ( typeof(Texture) );
-		foreach ( Texture object_ in resources )
-			total += Profiler.GetRuntimeMemorySize ( object_ );
+		foreach ( Texture texture in resources )
+			total += Profiler.GetRuntimeMemorySize ( texture );
 
 		GUILayout.Label ( "Device "+ SystemInfo.deviceModel + " - Textures " + total / 1024.0f / 1024.0f +" - R: "+ Screen.currentResolution.width +" "+ Screen.currentResolution.height );
 	}

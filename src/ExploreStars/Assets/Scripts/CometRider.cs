@@ -83,12 +83,12 @@ public class CometRider : Rider {
 	protected override void applyForce() {
 		
 		float _impulso = rigidbody.velocity.magnitude;
-		float __angle = Mathf.Atan2(rigidbody.velocity.y,rigidbody.velocity.x);
-		__angle += ((caught ? _angle : -0.4f) - __angle)*(caught ? 1.5f : 0.5f)*Time.deltaTime;
+		float angle = Mathf.Atan2(rigidbody.velocity.y,rigidbody.velocity.x);
+		angle += ((caught ? _angle : -0.4f) - angle)*(caught ? 1.5f : 0.5f)*Time.deltaTime;
 		_impulso += 50 * Time.deltaTime;
 		
-		float xSpeed = Mathf.Cos(__angle)*_impulso;
-		float ySpeed = Mathf.Sin(__angle)*_impulso;
+		float xSpeed = Mathf.Cos(angle)*_impulso;
+		float ySpeed = Mathf.Sin(angle)*_impulso;
 		rigidbody.velocity = new Vector3(xSpeed, ySpeed, 0);
 	}
 	
