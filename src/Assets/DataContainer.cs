@@ -61,7 +61,7 @@ public class DataContainer : MonoBehaviour
 		
 		foreach (XmlAttribute attr in level.Attributes)
 		{
-			variables.Add(attr.Name.ToString(), (float) Convert.ToDouble(attr.Value.ToString(), System.Globalization.CultureInfo.InvariantCulture));
+			variables.Add(attr.Name, (float) Convert.ToDouble(attr.Value, System.Globalization.CultureInfo.InvariantCulture));
 		}
 		
 		return variables;

@@ -44,8 +44,7 @@ public class PowerCharger : MonoBehaviour
 		}
 		else if (this.currentState == PowerCharger.StateID.Releasing)
 		{
-			KickerLaunch component = this.kicker.GetComponent<KickerLaunch>();
-			component.launch(this.currentRatio);
+			this.kicker.GetComponent<KickerLaunch>().launch(this.currentRatio);
 			iTween.FadeTo(gameObject, 0f, 0.5f);
 			enabled = false;
 		}

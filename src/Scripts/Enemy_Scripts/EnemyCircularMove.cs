@@ -9,7 +9,7 @@ public class EnemyCircularMove : UnityEngine.MonoBehaviour
 	private void Start()
 	{
 		UnityEngine.Vector3 point = GetComponent<EnemyAI>().targetPosition;
-		_rotation = (float)Math.PI * (1 + UnityEngine.Random.value);
+		_rotation = UnityEngine.Mathf.PI * (1 + UnityEngine.Random.value);
 		_currentRotation = UnityEngine.Mathf.Atan2(point.y, point.x);
 	}
 

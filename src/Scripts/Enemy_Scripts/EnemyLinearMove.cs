@@ -10,7 +10,7 @@ public class EnemyLinearMove : UnityEngine.MonoBehaviour
 		_vector = GetComponent<EnemyAI>().player.transform.position - transform.position;
 		_vector.Normalize();
 
-		float angle = UnityEngine.Mathf.Atan2(_vector.y, _vector.x)*180/(float)Math.PI + 180;
+		float angle = UnityEngine.Mathf.Atan2(_vector.y, _vector.x)*180/UnityEngine.Mathf.PI + 180;
 
 		if(transform.localScale.x == -1)
 		{

@@ -36,7 +36,7 @@ public class SimpleFSM {
 	public void changeToGroup(string groupName) {
 		_currentGroup = groupName;
 		foreach(MonoBehaviour monoBehaviour in _monoBehaviours) {
-			bool newState = ((ArrayList)_groups[groupName]).IndexOf(monoBehaviour)!=-1 ? true : false;
+			bool newState = ((ArrayList)_groups[groupName]).IndexOf(monoBehaviour)!=-1;
 			monoBehaviour.enabled = newState;
 		}
 	}
